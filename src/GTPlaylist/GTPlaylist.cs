@@ -627,7 +627,6 @@ namespace GunTactyx
 
 	if (intNumberOfTeams == 3)
 	{
-	  arrMax[1] = 1;//LIST2
 	  arrMax[2] = 0;//LIST2
         }
 	if (intNumberOfTeams == 2)
@@ -792,6 +791,76 @@ namespace GunTactyx
     }
     return (lstList);
   }
+
+// reduce playlist: -----------------------------------------------------
+
+    private void reducePlaylist()
+    {
+      string[]	arrLines = strPlaylist.Split('\n');
+      string[]	arrLine;
+      System.Collections.ArrayList	lstLines = new System.Collections.ArrayList();
+      System.Collections.Hashtable	objMatchCount = new System.Collections.Hashtable();
+      string	strResult = "";
+      int	intBest;
+      int	intBestSum;
+      int	intSum;
+      int	i;
+      int	j;
+      int	k;
+
+      for (i = 0 ; i < arrLines.Length ; i++)
+      {
+        if (arrLines[i] != "")
+        {
+          lstLines.Add(arrLines[i].Split(','));
+        }
+      }
+      if (lstLines.Count <= intMaxMatches)
+      {
+        return;
+      }
+      foreach (string strBot in lstBotList1)
+      {
+        objMatchCount[strBot] = 0;
+      }
+      foreach (string strBot in lstBotList2)
+      {
+        objMatchCount[strBot] = 0;
+      }
+
+      // give some feedback of progress...
+      Console.Write("M");
+
+      // keep the match whose bots played least so far...
+      for (j = 0 ; j < intMaxMatches ; j++)
+      {
+        intBest = 0;
+        intBestSum = int.MaxValue;
+        for (i = 0 ; i < lstLines.Count ; i++)
+        {
+          arrLine = (string[])lstLines[i];
+          intSum = 0;
+          for (k = 0 ; k < arrLine.Length - 1 ; k += 2)
+          {
+            intSum += (int)objMatchCount[arrLine[k]];
+          }
+          if (intSum < intBestSum)
+          {
+            intBest = i;
+            intBestSum = intSum;
+          }
+        }
+        arrLine = (string[])lstLines[intBest];
+        for (k = 0 ; k < arrLine.Length - 1 ; k += 2)
+        {
+          objMatchCount[arrLine[k]] = (int)objMatchCount[arrLine[k]] + 1;
+        }
+        strResult += String.Join(",", arrLine) + "\n";
+        lstLines.RemoveAt(intBest);
+      }
+      strPlaylist = strResult;
+      Console.Write("\n");
+    }
 
 // get bot lists: -------------------------------------------------------
 
