@@ -823,10 +823,6 @@ namespace GunTactyx
       {
         objMatchCount[strBot] = 0;
       }
-      foreach (string strBot in lstBotList2)
-      {
-        objMatchCount[strBot] = 0;
-      }
 
       // give some feedback of progress...
       Console.Write("M");
