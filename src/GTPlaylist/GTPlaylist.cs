@@ -777,16 +777,21 @@ namespace GunTactyx
     arrBotList = strForceThisBotsFirst.Split(',');
     int		i;
     int		j;
+    int		intFound = 0;
     string	strTemp;
     for (j = 0 ; j < arrBotList.Length ; j++)
     {
       strTemp = arrBotList[j];
       
       i = lstList.IndexOf(strTemp);
-      if ((i != j) && (i >= 0) && (i < lstList.Count))
+      if ((i != intFound) && (i >= 0) && (i < lstList.Count))
       {
 	lstList.RemoveAt(i);
-	lstList.Insert(j, strTemp);
+	lstList.Insert(intFound, strTemp);
+      }
+      if (i >= 0)
+      {
+	intFound++;
       }
     }
     return (lstList);

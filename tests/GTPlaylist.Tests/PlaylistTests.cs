@@ -126,6 +126,9 @@ public class PlaylistTests
     string[] arrLines = Run(new[] { "alpha", "gunny", "rookie", "zulu" }, "/t", "2", "/ftbf", "rookie,gunny");
     Assert.Equal("rookie,0,gunny,2,", arrLines[0]);
     Assert.Equal(6, arrLines.Length);
+    // names that are not in the folder take no place in the order
+    arrLines = Run(new[] { "alpha", "gunny", "rookie", "zulu" }, "/t", "2", "/ftbf", "x,y,z,w,rookie,gunny");
+    Assert.Equal("rookie,0,gunny,2,", arrLines[0]);
   }
 
   [Fact]
