@@ -44,8 +44,7 @@ namespace BaseFunctions
 
     public BaseClass()
     {
-      char c = Path.DirectorySeparatorChar;
-      DIR_SEP = c.ToString();
+      DIR_SEP = Path.DirectorySeparatorChar.ToString();
       nfi = new System.Globalization.NumberFormatInfo();
       nfi.NumberDecimalSeparator = ".";
       nfi.NumberDecimalDigits = 4;
