@@ -456,7 +456,7 @@ namespace GunTactyx
       for (i = 0 ; i < arrMaps.Length ; i++)
       {
 	strResult = "";
-      	arrMaps[i].ToString().Trim();
+      	arrMaps[i].Trim();
       	
 	for (j = 0 ; j < arrBots.Length ; j++)
 	{
@@ -713,7 +713,7 @@ namespace GunTactyx
   {
     int i;
     int j = 0;
-    System.Collections.ArrayList	lstTempList = new System.Collections.ArrayList();;
+    System.Collections.ArrayList	lstTempList = new System.Collections.ArrayList();
     lstTempList.Add(arrCorners[0]);
     lstTempList.Add(arrCorners[1]);
     lstTempList.Add(arrCorners[2]);
@@ -721,7 +721,7 @@ namespace GunTactyx
     while(lstTempList.Count > 0)
     {
       i = ranID.Next(0, lstTempList.Count);
-      arrCorners[j] = int.Parse(lstTempList[i].ToString());
+      arrCorners[j] = (int)lstTempList[i];
       lstTempList.RemoveAt(i);
       j++;
     }
@@ -756,13 +756,11 @@ namespace GunTactyx
   private System.Collections.ArrayList randBotList(System.Collections.ArrayList lstList)
   {
     int i;
-    System.Collections.ArrayList	lstTempList = new System.Collections.ArrayList();;
-    string strTemp = "";
+    System.Collections.ArrayList	lstTempList = new System.Collections.ArrayList();
     while(lstList.Count > 0)
     {
       i = ranID.Next(0, lstList.Count);
-      strTemp = lstList[i].ToString();
-      lstTempList.Add(strTemp);
+      lstTempList.Add(lstList[i].ToString());
       lstList.RemoveAt(i);
     }
     return (lstTempList);
@@ -871,7 +869,7 @@ namespace GunTactyx
       FileInfo[] arrFileInfo = objDirInfo.GetFiles("*.amx");
       foreach(FileInfo amxfiles in arrFileInfo)
       {
-	string[] arrStrGetNameWithoutExtension = amxfiles.Name.ToString().Split('.');
+	string[] arrStrGetNameWithoutExtension = amxfiles.Name.Split('.');
 	string	strGetNameWithoutExtension = "";
 	for (int i = 0; i < (arrStrGetNameWithoutExtension.Length - 1) ; i++)
         {
