@@ -64,7 +64,7 @@ namespace GunTactyx
     // playlist string
     private string				strPlaylist;
     // randomizer
-    private Random	ranID = new Random();
+    private Random	objRandom = new Random();
     
     
     
@@ -720,7 +720,7 @@ namespace GunTactyx
     lstTempList.Add(arrCorners[3]);
     while(lstTempList.Count > 0)
     {
-      i = ranID.Next(0, lstTempList.Count);
+      i = objRandom.Next(0, lstTempList.Count);
       arrCorners[j] = (int)lstTempList[i];
       lstTempList.RemoveAt(i);
       j++;
@@ -742,7 +742,7 @@ namespace GunTactyx
     lstTempList.Add(arrBots[3]);
     while(lstTempList.Count > 0)
     {
-      i = ranID.Next(0, lstTempList.Count);
+      i = objRandom.Next(0, lstTempList.Count);
       arrBots[j] = lstTempList[i].ToString();
       lstTempList.RemoveAt(i);
       j++;
@@ -759,7 +759,7 @@ namespace GunTactyx
     System.Collections.ArrayList	lstTempList = new System.Collections.ArrayList();
     while(lstList.Count > 0)
     {
-      i = ranID.Next(0, lstList.Count);
+      i = objRandom.Next(0, lstList.Count);
       lstTempList.Add(lstList[i].ToString());
       lstList.RemoveAt(i);
     }
@@ -867,27 +867,27 @@ namespace GunTactyx
     {
       DirectoryInfo objDirInfo = new DirectoryInfo(strBotDirName);
       FileInfo[] arrFileInfo = objDirInfo.GetFiles("*.amx");
-      foreach(FileInfo amxfiles in arrFileInfo)
+      foreach(FileInfo objFileInfo in arrFileInfo)
       {
-	string[] arrStrGetNameWithoutExtension = amxfiles.Name.Split('.');
-	string	strGetNameWithoutExtension = "";
-	for (int i = 0; i < (arrStrGetNameWithoutExtension.Length - 1) ; i++)
+	string[] arrNameParts = objFileInfo.Name.Split('.');
+	string	strNameWithoutExtension = "";
+	for (int i = 0; i < (arrNameParts.Length - 1) ; i++)
         {
-          strGetNameWithoutExtension = strGetNameWithoutExtension + arrStrGetNameWithoutExtension[i];
+          strNameWithoutExtension = strNameWithoutExtension + arrNameParts[i];
         }
         if (strEnemyPrefix == "")
 	{
-	  lstBotList1.Add(strGetNameWithoutExtension);
+	  lstBotList1.Add(strNameWithoutExtension);
 	}
 	else
 	{
-      	  if(!strGetNameWithoutExtension.StartsWith(strEnemyPrefix))
+      	  if(!strNameWithoutExtension.StartsWith(strEnemyPrefix))
       	  {
-	    lstBotList1.Add(strGetNameWithoutExtension);
+	    lstBotList1.Add(strNameWithoutExtension);
           }
 	  else
 	  {
-	    lstBotList2.Add(strGetNameWithoutExtension);
+	    lstBotList2.Add(strNameWithoutExtension);
 	  }
 	}
       }
